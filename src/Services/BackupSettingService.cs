@@ -85,11 +85,9 @@ namespace SimpleBackup.Services
             if (this.CurrentSetting != null && this.CurrentSetting.Modified)
             {
                 var result = MessageBox.Show(Application.Current.MainWindow, Resources.Resources.Views_SaveConfirmationMessage, Resources.Resources.Views_ConfirmationDialogTitle, MessageBoxButton.YesNoCancel);
-                if (result == MessageBoxResult.Yes)
-                {
-                    this.SaveCurrentBackupSetting();
-                }
-                else if (result == MessageBoxResult.Cancel)
+                // Yes saves the way closing the window does, asking for a file name when there is
+                // none; a cancelled save keeps the current setting open, as Cancel does.
+                if (result == MessageBoxResult.Cancel || (result == MessageBoxResult.Yes && !this.OverWriteCurrntBackupSetting()))
                 {
                     return false;
                 }
@@ -121,11 +119,9 @@ namespace SimpleBackup.Services
             if (this.CurrentSetting != null && this.CurrentSetting.Modified)
             {
                 var result = MessageBox.Show(Application.Current.MainWindow, Resources.Resources.Views_SaveConfirmationMessage, Resources.Resources.Views_ConfirmationDialogTitle, MessageBoxButton.YesNoCancel);
-                if (result == MessageBoxResult.Yes)
-                {
-                    this.SaveCurrentBackupSetting();
-                }
-                else if (result == MessageBoxResult.Cancel)
+                // Yes saves the way closing the window does, asking for a file name when there is
+                // none; a cancelled save keeps the current setting open, as Cancel does.
+                if (result == MessageBoxResult.Cancel || (result == MessageBoxResult.Yes && !this.OverWriteCurrntBackupSetting()))
                 {
                     resultMessage = string.Empty;
                     return false;
@@ -138,9 +134,13 @@ namespace SimpleBackup.Services
             if (this.CurrentSetting != null && this.CurrentSetting.SettingFileName.IsValidFilePath())
             {
                 initialDirectory = Path.GetDirectoryName(this.CurrentSetting.SettingFileName);
-                // CloseBackupSetting prompts again only if the setting is still modified; after a
-                // Yes save above it is not, so no second prompt follows.
-                this.CloseBackupSetting();
+            }
+
+            // The current setting is closed whether or not it was ever saved, without a second
+            // prompt, so the opened file's rows do not join the old ones.
+            if (this.CurrentSetting != null)
+            {
+                this.CloseCurrentBackupSetting();
             }
 
             var openFileDialog = new OpenFileDialog()
@@ -186,11 +186,9 @@ namespace SimpleBackup.Services
             if (this.CurrentSetting.Modified)
             {
                 var result = MessageBox.Show(Application.Current.MainWindow, Resources.Resources.Views_SaveConfirmationMessage, Resources.Resources.Views_ConfirmationDialogTitle, MessageBoxButton.YesNoCancel);
-                if (result == MessageBoxResult.Yes)
-                {
-                    this.SaveCurrentBackupSetting();
-                }
-                else if (result == MessageBoxResult.Cancel)
+                // Yes saves the way closing the window does, asking for a file name when there is
+                // none; a cancelled save keeps the current setting open, as Cancel does.
+                if (result == MessageBoxResult.Cancel || (result == MessageBoxResult.Yes && !this.OverWriteCurrntBackupSetting()))
                 {
                     return;
                 }

@@ -416,8 +416,12 @@ namespace SimpleBackup.ViewModels
         private void ExecuteCreateNewBackupSetting(object obj)
         {
             // A new setting starts with one empty entry. The title is then marked modified,
-            // because the setting has not been saved yet.
-            BackupSettingService.Instance.CreateBackupSetting();
+            // because the setting has not been saved yet. Cancel at the save prompt keeps the
+            // current setting as it is.
+            if (!BackupSettingService.Instance.CreateBackupSetting())
+            {
+                return;
+            }
 
             this.ExecuteAddItem(null);
 
