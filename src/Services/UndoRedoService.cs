@@ -26,8 +26,8 @@ namespace SimpleBackup.Services
         #region Instance variables
 
         /// <summary>
-        /// Most recent edit on top. Entries move between the two stacks; they are removed only by
-        /// ClearUndoRedoBuffer.
+        /// Most recent edit on top. Entries move between the two stacks; a new commit removes the
+        /// redo entries, and ClearUndoRedoBuffer removes all of them.
         /// </summary>
         private readonly Stack<UndoRedoActionSet> actionSetsForUndo = new Stack<UndoRedoActionSet>();
 
@@ -79,8 +79,8 @@ namespace SimpleBackup.Services
         #region Instance methods
 
         /// <summary>
-        /// Records the edit and then applies it by running redoAction. Nothing here clears the redo
-        /// stack, so an earlier undone edit can still be redone after a new commit.
+        /// Records the edit and then applies it by running redoAction. The steps hold row indexes
+        /// and replay only in strict order, so a new commit clears the redo stack.
         /// </summary>
         public void Commit(Action<object> redoAction, Action<object> undoAction, object context)
         {
@@ -88,6 +88,7 @@ namespace SimpleBackup.Services
             undoAction.ThrowsArgumentNullException("undoAction");
 
             var actionSet = new UndoRedoActionSet(redoAction, undoAction, context);
+            this.actionSetsForRedo.Clear();
             // Pushed before redoAction runs, so if redoAction throws the entry stays in the
             // history anyway.
             this.actionSetsForUndo.Push(actionSet);

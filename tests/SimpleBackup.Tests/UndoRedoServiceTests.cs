@@ -25,6 +25,13 @@ namespace SimpleBackup.Tests
             Assert.True(service.CanExecuteUndo());
             Assert.True(service.CanExecuteRedo());
 
+            // A new commit drops the stale redo step, whose row index no longer holds.
+            service.Commit(context => log.Add("do " + context), context => log.Add("undo " + context), 3);
+            Assert.False(service.CanExecuteRedo());
+            service.Redo();
+            Assert.Equal(new[] { "do 1", "do 2", "undo 2", "undo 1", "do 1", "do 3" }, log);
+
+            service.Undo();
             service.ClearUndoRedoBuffer();
             Assert.False(service.CanExecuteUndo());
             Assert.False(service.CanExecuteRedo());
