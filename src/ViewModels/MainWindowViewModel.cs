@@ -611,7 +611,9 @@ namespace SimpleBackup.ViewModels
 
         private void ExecuteExit(object obj)
         {
-            Application.Current.Shutdown(0);
+            // Closing the main window lets OnClosing's Cancel stand; the application then ends as
+            // when the window itself is closed.
+            Application.Current.MainWindow.Close();
         }
 
         private bool CanExecuteExit(object obj)
@@ -974,10 +976,9 @@ namespace SimpleBackup.ViewModels
                 var result = new DataObject();
 
                 result.SetData(BackupInfoClipboardFormat, pasteInfo);
+                result.SetData(DataFormats.Text, newBackupInfo.ToText());
 
                 ClipboardService.Instance.SetDataObject(result);
-
-                result.SetData(DataFormats.Text, newBackupInfo.ToText());
 
                 // Cut only marks the row. The row is actually removed when the paste happens, and
                 // Esc clears the mark.
@@ -1004,6 +1005,13 @@ namespace SimpleBackup.ViewModels
                         // entry, while a copy is treated as a new entry.
                         var pastedBackupInfo = BackupInfo.FromBinary(pasteInfo.BackupInfoBytes, pasteInfo.PasteType == PasteType.Copy);
 
+                        // The target index is read before a cut row is removed, so the paste
+                        // lands below the row the user selected. A removed row above it moves the
+                        // target up by one. For example, with rows 0..4, cutting row 1 and pasting
+                        // with row 3 selected removes row 1, the old row 3 becomes index 2, and
+                        // the paste lands at 3.
+                        int targetItemIndex = this.GetTargetItemIndex();
+
                         if (pasteInfo.PasteType == PasteType.Cut)
                         {
                             // The source index was recorded when the cut happened, so the list may
@@ -1020,15 +1028,14 @@ namespace SimpleBackup.ViewModels
                                     // inserts the copy, each as its own undo step. Undo therefore
                                     // restores them one at a time, in reverse order.
                                     this.RemoveItem(removeTargetItem);
+
+                                    if (pasteInfo.SourceIndex < targetItemIndex)
+                                    {
+                                        targetItemIndex--;
+                                    }
                                 }
                             }
                         }
-
-                        // The target index is read only after the removal above, so it reflects
-                        // the shortened list. For example, with rows 0..4, cutting row 1 and
-                        // pasting with row 3 selected removes row 1, the old row 3 becomes index
-                        // 2, and the paste lands at 3.
-                        int targetItemIndex = this.GetTargetItemIndex();
 
                         this.InsertBackupInfo(pastedBackupInfo, targetItemIndex);
                     }
@@ -1267,10 +1274,9 @@ namespace SimpleBackup.ViewModels
                 SimpleBackup.Properties.Settings.Default.Save();
             }
 
-            // Only these three encodings are offered for zip entry names. The key name is what
+            // Only these two encodings are offered for zip entry names. The key name is what
             // gets stored in the settings.
             this.innerZipEncodings.Add(new EncodingInfoItemViewModel("shift_jis", "Japanese (Shift-JIS)"));
-            this.innerZipEncodings.Add(new EncodingInfoItemViewModel("utf-16", "Unicode"));
             this.innerZipEncodings.Add(new EncodingInfoItemViewModel("utf-8", "Unicode (UTF-8)"));
 
             // The stored key is matched against the list without regard to case. If nothing
