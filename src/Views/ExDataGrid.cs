@@ -108,9 +108,9 @@ namespace SimpleBackup.Views
                 }
             }
 
-            // Only the index is compared. A different item at the same index updates nothing and
-            // raises no event.
-            if (SelectedFirstCellItemIndex != minIndex)
+            // A change is reported when the index or the item differs, so a different item at the
+            // same index is reported too.
+            if (SelectedFirstCellItemIndex != minIndex || SelectedFirstCellItem != minItem)
             {
                 // The index is written before the item, so a listener on the index property still
                 // sees the old item.
