@@ -205,6 +205,7 @@ namespace SimpleBackup.ViewModels
 					this.UpdateErrorStatus();
 					this.NotifyPropertyChanged("SourcePath");
 					this.NotifyPropertyChanged("DisplaySourcePath");
+					this.NotifyPropertyChanged("SourceToolTipText");
 				}
 			}
 		}
@@ -296,6 +297,7 @@ namespace SimpleBackup.ViewModels
 					this.UpdateErrorStatus();
 					this.NotifyPropertyChanged("DestinationFolderPath");
 					this.NotifyPropertyChanged("DisplayDestinationFolderPath");
+					this.NotifyPropertyChanged("DestinationToolTipText");
 				}
 			}
 		}
@@ -599,6 +601,7 @@ namespace SimpleBackup.ViewModels
 				this.NotifyPropertyChanged("SourceType");
 				this.NotifyPropertyChanged("SourcePath");
 				this.NotifyPropertyChanged("DisplaySourcePath");
+				this.NotifyPropertyChanged("SourceToolTipText");
 			}
 			// Runs even when the dialog was cancelled, so the error flags also track paths that
 			// have disappeared meanwhile.
@@ -668,6 +671,7 @@ namespace SimpleBackup.ViewModels
 				this.backupInfoModel.DestinationFolderPath = destinationFolderPath;
 				this.NotifyPropertyChanged("DestinationFolderPath");
 				this.NotifyPropertyChanged("DisplayDestinationFolderPath");
+				this.NotifyPropertyChanged("DestinationToolTipText");
 			}
 			this.UpdateErrorStatus();
 		}
