@@ -49,12 +49,14 @@ namespace SimpleBackup.Views
         /// </summary>
         public ExDataGrid()
         {
-            // On load this reports row 0 to handlers, but SelectedFirstCellItemIndex and
-            // SelectedFirstCellItem keep their defaults until the selection changes.
+            // On load with no cell selected this reports row 0 to handlers, but
+            // SelectedFirstCellItemIndex and SelectedFirstCellItem keep their defaults until the
+            // selection changes. A reload with a selection reports nothing, as the handlers
+            // already have it.
             Loaded += (sender, args) =>
             {
                 // Without the count check, Items[0] would throw on an empty grid.
-                if (SelectedFirstCellItemChanged != null && Items.Count != 0)
+                if (SelectedFirstCellItemChanged != null && Items.Count != 0 && SelectedCells.Count == 0)
                 {
                     SelectedFirstCellItemChanged(this,
                         new ExDataGridSelectedFirstCellItemChangedEventArgs(

@@ -357,9 +357,10 @@ namespace SimpleBackup.Views
         private void FocusOnTextBoxInSelectedDataGridCell()
         {
             // This uses the first entry of SelectedCells, not CurrentCell. The two can differ when
-            // several cells are selected.
+            // several cells are selected. With no cell selected the entry has no column and
+            // nothing gets focus.
             var info = BackupInfoDataGrid.SelectedCells.FirstOrDefault();
-            var cell = info.Column.GetCellContent(info.Item) as ContentPresenter;
+            var cell = info.Column?.GetCellContent(info.Item) as ContentPresenter;
             if (cell != null)
             {
                 // 選択されているセル内の TextBox を検索します。

@@ -67,9 +67,9 @@ namespace SimpleBackup.Core.Utilities
                 return source as T;
             }
 
-            // The first parent is fetched here but replaced inside the loop before any test, so
-            // the direct parent of the source is never checked against T.
-            var parent = VisualTreeHelper.GetParent(source);
+            // The walk starts at the source, so the loop's first step tests its direct parent, and
+            // a source with no parent gives null.
+            DependencyObject parent = source;
 
             do
             {
