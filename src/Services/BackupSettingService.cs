@@ -338,10 +338,19 @@ namespace SimpleBackup.Services
             // DTDs are ignored and no external resources are resolved, so a setting file cannot
             // pull in other files or URLs while loading.
             var readerSettings = new XmlReaderSettings() { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-            // A missing file or malformed XML throws here; it is not turned into a result message.
-            using (var reader = XmlReader.Create(fileName, readerSettings))
+            // A missing, unreadable or malformed file gives a message and false, so a remembered
+            // file that was deleted does not stop the start.
+            try
             {
-                xdoc = XDocument.Load(reader, LoadOptions.None);
+                using (var reader = XmlReader.Create(fileName, readerSettings))
+                {
+                    xdoc = XDocument.Load(reader, LoadOptions.None);
+                }
+            }
+            catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException || exception is XmlException)
+            {
+                resultMessage = string.Format(Resources.Resources.FileAccess_FailedToOpenFormat, fileName) + "\r\n" + exception.Message;
+                return false;
             }
 
             // The root must be named BackupSetting; any other root gives a message and false.
