@@ -245,11 +245,11 @@ namespace SimpleBackup.Models
                     var temp = backupInfoList[destinationIndex];
                     backupInfoList[destinationIndex] = backupInfoList[movingItemIndex];
                     backupInfoList[movingItemIndex] = (BackupInfo)temp;
-                }
 
-                // The setting is marked modified whenever the item exists, even at an edge where
-                // nothing moved. An unknown ID changes nothing.
-                this.MarkAsModifiedAndPublishNotification();
+                    // The setting is marked modified only when the item moved. An edge or an
+                    // unknown ID changes nothing.
+                    this.MarkAsModifiedAndPublishNotification();
+                }
             }
         }
 

@@ -241,9 +241,8 @@ namespace SimpleBackup.Services
                         continue;
                     }
 
-                    // Success needs every reported destination to exist on disk. If it doesn't, no
-                    // result is added, BackupState stays InProgress, and progress is still
-                    // reported with a null result.
+                    // Success needs every reported destination to exist on disk. If it doesn't, the
+                    // item fails as in BackupSingleFile.
                     if (BackupService.CheckExistence(destinationPathInfoArray))
                     {
                         var resultMessage =
@@ -254,6 +253,16 @@ namespace SimpleBackup.Services
 
                         item.BackupState = BackupState.Success;
                         item.LatestSuccessfulBackupTargetName = destinationPathInfoArray.First().Path;
+                    }
+                    else
+                    {
+                        var resultMessage =
+                            $"{Resources.Backup_Failed_FailedToCopy}\r\n\t{Resources.Backup_From}: {item.SourcePath}\r\n\t{Resources.Backup_To}: {destinationPathInfoArray.FirstOrDefault()?.Path}";
+
+                        resultInfo = new ResultInfo(BackupState.Failed, resultMessage);
+                        resultInfoList.Add(resultInfo);
+
+                        item.BackupState = BackupState.Failed;
                     }
 
                     currentCount++;
@@ -387,6 +396,7 @@ namespace SimpleBackup.Services
             resultMessage =
                 $"{Resources.Backup_Failed_FailedToCopy}\r\n\t{Resources.Backup_From}: {backupInfo.SourcePath}\r\n\t{Resources.Backup_To}: {destinationPathInfoArray.FirstOrDefault()?.Path}";
 
+            backupInfo.BackupState = BackupState.Failed;
             return new ResultInfo(BackupState.Failed, resultMessage);
         }
 

@@ -69,9 +69,8 @@ namespace SimpleBackup.Services
         {
             dataObject.ThrowsArgumentNullException("dataObject");
 
-            // The one-argument overload does not request that the data stays after the application
-            // exits.
-            Clipboard.SetDataObject(dataObject);
+            // copy is true, so the data stays on the clipboard after the application exits.
+            Clipboard.SetDataObject(dataObject, true);
         }
 
         /// <summary>

@@ -623,8 +623,8 @@ namespace SimpleBackup.ViewModels
 		{
 			IBackupInfo backupInfo = this.GetBackupInfo();
 			// Prefers selecting the last successful backup output in its parent folder; the
-			// existence check uses the same file-or-folder kind as the source.
-			if ((backupInfo.BackupSourceType == BackupSourceType.File && File.Exists(backupInfo.LatestSuccessfulBackupTargetName)) || (backupInfo.BackupSourceType == BackupSourceType.Folder && Directory.Exists(backupInfo.LatestSuccessfulBackupTargetName)))
+			// output is a file for a file source or a zip archive, otherwise a folder.
+			if (((backupInfo.BackupSourceType == BackupSourceType.File || backupInfo.IsZipArchive) && File.Exists(backupInfo.LatestSuccessfulBackupTargetName)) || (backupInfo.BackupSourceType == BackupSourceType.Folder && Directory.Exists(backupInfo.LatestSuccessfulBackupTargetName)))
 			{
 				Helpers.OpenParentFolderAndSelect(backupInfo.LatestSuccessfulBackupTargetName);
 				return;

@@ -63,7 +63,7 @@ namespace SimpleBackup.Tests
             setting.MoveItem(c.Id, ItemMovingDirection.MoveUp);
             setting.MoveItem(b.Id, ItemMovingDirection.MoveDown);
             Assert.Equal(new[] { "c", "a", "b" }, Labels(setting));
-            Assert.Equal(4, raised);
+            Assert.Equal(2, raised);
         }
 
         [Fact]
