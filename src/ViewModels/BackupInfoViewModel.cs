@@ -42,23 +42,23 @@ namespace SimpleBackup.ViewModels
 		/// </summary>
 		public BackupInfoViewModel(IBackupInfo backupInfoModel, Action clearOutputMessageAction, Action<string> addOutputMessageAction)
 		{
-			backupInfoModel.ThrowsArgumentNullException(nameof (backupInfoModel));
-			clearOutputMessageAction.ThrowsArgumentNullException(nameof (clearOutputMessageAction));
-			addOutputMessageAction.ThrowsArgumentNullException(nameof (addOutputMessageAction));
+			backupInfoModel.ThrowsArgumentNullException(nameof(backupInfoModel));
+			clearOutputMessageAction.ThrowsArgumentNullException(nameof(clearOutputMessageAction));
+			addOutputMessageAction.ThrowsArgumentNullException(nameof(addOutputMessageAction));
 			this.backupInfoModel = backupInfoModel;
 			// Subscribed so that BackupState changes made by the backup run reach bindings; only
 			// that property is forwarded.
-			this.backupInfoModel.PropertyChanged += new PropertyChangedEventHandler(this.OnBackupInfoModelPropertyChanged);
+			this.backupInfoModel.PropertyChanged += this.OnBackupInfoModelPropertyChanged;
 			this.clearOutputMessageAction = clearOutputMessageAction;
 			this.addOutputMessageAction = addOutputMessageAction;
-			this.OpenSourceFileRelayCommand = new RelayCommand(new Action<object>(this.ExecuteOpenSourceFile), new Predicate<object>(this.CanExecuteOpenSourceFile));
-			this.OpenSourceFolderRelayCommand = new RelayCommand(new Action<object>(this.ExecuteOpenSourceFolder), new Predicate<object>(this.CanExecuteOpenSourceFolder));
-			this.SelectSourceRelayCommand = new RelayCommand(new Action<object>(this.ExecuteSelectSource), new Predicate<object>(this.CanExecuteSelectSource));
-			this.OpenDestinationFolderRelayCommand = new RelayCommand(new Action<object>(this.ExecuteOpenDestinationFolder), new Predicate<object>(this.CanExecuteOpenDestinationFolder));
-			this.SelectDestinationRelayCommand = new RelayCommand(new Action<object>(this.ExecuteSelectDestination), new Predicate<object>(this.CanExecuteSelectDestination));
-			this.EditSourceRelayCommand = new RelayCommand(new Action<object>(this.ExecuteEditSource), new Predicate<object>(this.CanExecuteEditSource));
-			this.EditDestinationRelayCommand = new RelayCommand(new Action<object>(this.ExecuteEditDestination), new Predicate<object>(this.CanExecuteEditDestination));
-			this.SingleBackupRelayCommand = new RelayCommand(new Action<object>(this.ExecuteSingleBackup), new Predicate<object>(this.CanExecuteSingleBackup));
+			this.OpenSourceFileRelayCommand = new RelayCommand(this.ExecuteOpenSourceFile, this.CanExecuteOpenSourceFile);
+			this.OpenSourceFolderRelayCommand = new RelayCommand(this.ExecuteOpenSourceFolder, this.CanExecuteOpenSourceFolder);
+			this.SelectSourceRelayCommand = new RelayCommand(this.ExecuteSelectSource, this.CanExecuteSelectSource);
+			this.OpenDestinationFolderRelayCommand = new RelayCommand(this.ExecuteOpenDestinationFolder, this.CanExecuteOpenDestinationFolder);
+			this.SelectDestinationRelayCommand = new RelayCommand(this.ExecuteSelectDestination, this.CanExecuteSelectDestination);
+			this.EditSourceRelayCommand = new RelayCommand(this.ExecuteEditSource, this.CanExecuteEditSource);
+			this.EditDestinationRelayCommand = new RelayCommand(this.ExecuteEditDestination, this.CanExecuteEditDestination);
+			this.SingleBackupRelayCommand = new RelayCommand(this.ExecuteSingleBackup, this.CanExecuteSingleBackup);
 			// Computes the error flags once so a freshly loaded entry with a missing path shows as
 			// an error before any edit.
 			this.UpdateErrorStatus();
@@ -308,7 +308,7 @@ namespace SimpleBackup.ViewModels
 			{
 				// A single trailing backslash is dropped before formatting, so a folder path
 				// ending in a separator displays like one without it.
-				return Helpers.CreateDisplayPathText(Regex.Replace(this.backupInfoModel.DestinationFolderPath, "\\\\$", string.Empty));
+				return Helpers.CreateDisplayPathText(Constants.EndPathSeparatorRegex.Replace(this.backupInfoModel.DestinationFolderPath, string.Empty));
 			}
 		}
 
@@ -334,8 +334,8 @@ namespace SimpleBackup.ViewModels
 			{
 				// The trailing separator is stripped first; without it the last-segment match on a
 				// path such as one ending in a backslash would find no final segment.
-				string input = Constants.EndPathSeparatorRegex.Replace(this.backupInfoModel.DestinationFolderPath, string.Empty);
-				Match match = Constants.EndPathSegmentRegex.Match(input);
+				string destinationFolderPath = Constants.EndPathSeparatorRegex.Replace(this.backupInfoModel.DestinationFolderPath, string.Empty);
+				Match match = Constants.EndPathSegmentRegex.Match(destinationFolderPath);
 				if (!match.Success)
 				{
 					return string.Empty;
@@ -465,7 +465,7 @@ namespace SimpleBackup.ViewModels
 				ResultInfo resultInfo = BackupService.Instance.BackupSingleFile(this.BackupInfoId);
 
 				// Reports the result as "category: description" after the translated category.
-				addOutputMessageAction(string.Format("{0}: {1}", HelperExtensions.Translate(resultInfo.Category), resultInfo.Description));
+				addOutputMessageAction(string.Format("{0}: {1}", resultInfo.Category.Translate(), resultInfo.Description));
 			}
 			finally
 			{
@@ -567,7 +567,7 @@ namespace SimpleBackup.ViewModels
 		{
 			// Stays empty when the dialog is cancelled or returns a path that is neither a file
 			// nor a folder, in which case the model is left unchanged.
-			string empty = string.Empty;
+			string selectedSourcePath = string.Empty;
 			FileFolderDialog fileFolderDialog = new FileFolderDialog();
 			if (!string.IsNullOrEmpty(initialDirectoryPath) && Directory.Exists(initialDirectoryPath))
 			{
@@ -585,19 +585,19 @@ namespace SimpleBackup.ViewModels
 					// The source type is set from what actually exists on disk, so it must be set
 					// before UpdateErrorStatus, which checks the path by type.
 					this.backupInfoModel.BackupSourceType = BackupSourceType.File;
-					empty = fileFolderDialog.SelectedPath;
+					selectedSourcePath = fileFolderDialog.SelectedPath;
 				}
 				else if (Directory.Exists(fileFolderDialog.SelectedPath))
 				{
 					this.backupInfoModel.BackupSourceType = BackupSourceType.Folder;
-					empty = fileFolderDialog.SelectedPath;
+					selectedSourcePath = fileFolderDialog.SelectedPath;
 				}
 			}
-			if (!string.IsNullOrEmpty(empty))
+			if (!string.IsNullOrEmpty(selectedSourcePath))
 			{
 				// Writes the model directly, bypassing the SourcePath setter and its validation,
 				// because the dialog path is already known to exist.
-				this.backupInfoModel.SourcePath = empty;
+				this.backupInfoModel.SourcePath = selectedSourcePath;
 				this.NotifyPropertyChanged("SourceType");
 				this.NotifyPropertyChanged("SourcePath");
 				this.NotifyPropertyChanged("DisplaySourcePath");
