@@ -242,19 +242,19 @@ namespace SimpleBackup.Views
                 return;
             }
 
-            var row2 = newRow.GetVisualChild<DataGridCellsPresenter>();
-            if (row2 == null)
+            var newCellsPresenter = newRow.GetVisualChild<DataGridCellsPresenter>();
+            if (newCellsPresenter == null)
             {
                 return;
             }
 
-            DataGridCell cell2 = (DataGridCell)row2.ItemContainerGenerator.ContainerFromIndex(cell.Column.DisplayIndex);
-            if (cell2 == null)
+            DataGridCell newCell = (DataGridCell)newCellsPresenter.ItemContainerGenerator.ContainerFromIndex(cell.Column.DisplayIndex);
+            if (newCell == null)
             {
                 return;
-            };
+            }
 
-            var target = cell2.GetVisualChild(senderType) as UIElement;
+            var target = newCell.GetVisualChild(senderType) as UIElement;
             if (target == null)
             {
                 return;
