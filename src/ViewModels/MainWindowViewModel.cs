@@ -24,12 +24,6 @@ namespace SimpleBackup.ViewModels
     public class MainWindowViewModel : PropertyChangeNotificationBase, IMainWindowViewModel
     {
         #region Fields
-        /// <summary>
-        /// This is the clipboard format name for entries copied within this tool. Copy, cut and
-        /// paste must all use the same name.
-        /// </summary>
-        private const string BackupInfoClipboardFormat = "BackupInfoClipboardFormat";
-
         private string innerWindowTitle;
 
         private string innerOutputMessage;
@@ -847,28 +841,28 @@ namespace SimpleBackup.ViewModels
             {
                 // The pair holds the item id and its index at the time of the move, so undo and
                 // redo act on the same row by id. The index is used only to move the grid row.
-                var cp = (IdIndexPair)context;
+                var capturedPair = (IdIndexPair)context;
 
-                if (cp.Index > 0)
+                if (capturedPair.Index > 0)
                 {
-                    BackupSettingService.Instance.CurrentSetting.MoveItem(cp.Id, ItemMovingDirection.MoveUp);
+                    BackupSettingService.Instance.CurrentSetting.MoveItem(capturedPair.Id, ItemMovingDirection.MoveUp);
 
-                    this.BackupInfoViewModels.Move(cp.Index, cp.Index - 1);
+                    this.BackupInfoViewModels.Move(capturedPair.Index, capturedPair.Index - 1);
                 }
             };
 
             Action<object> revertProcess = (object context) =>
             {
-                var cp = (IdIndexPair)context;
+                var capturedPair = (IdIndexPair)context;
 
                 // Undo of a move up starts from the row's new position, one above where it was,
                 // and moves it back down by one. For example, a row moved from 3 to 2 goes back
                 // from 2 to 3.
-                var targetIndex = cp.Index - 1;
+                var targetIndex = capturedPair.Index - 1;
 
                 if (targetIndex < this.BackupInfoViewModels.Count - 1)
                 {
-                    BackupSettingService.Instance.CurrentSetting.MoveItem(cp.Id, ItemMovingDirection.MoveDown);
+                    BackupSettingService.Instance.CurrentSetting.MoveItem(capturedPair.Id, ItemMovingDirection.MoveDown);
 
                     this.BackupInfoViewModels.Move(targetIndex, targetIndex + 1);
                 }
@@ -897,27 +891,27 @@ namespace SimpleBackup.ViewModels
 
             Action<object> additionalProcess = (object context) =>
             {
-                var cp = (IdIndexPair)context;
+                var capturedPair = (IdIndexPair)context;
 
-                if (cp.Index < (this.BackupInfoViewModels.Count - 1))
+                if (capturedPair.Index < (this.BackupInfoViewModels.Count - 1))
                 {
-                    BackupSettingService.Instance.CurrentSetting.MoveItem(cp.Id, ItemMovingDirection.MoveDown);
+                    BackupSettingService.Instance.CurrentSetting.MoveItem(capturedPair.Id, ItemMovingDirection.MoveDown);
 
-                    this.BackupInfoViewModels.Move(cp.Index, cp.Index + 1);
+                    this.BackupInfoViewModels.Move(capturedPair.Index, capturedPair.Index + 1);
                 }
             };
 
             Action<object> revertProcess = (object context) =>
             {
-                var cp = (IdIndexPair)context;
+                var capturedPair = (IdIndexPair)context;
 
                 // Undo of a move down starts from the row's new position, one below where it was,
                 // and moves it back up.
-                var targetIndex = cp.Index + 1;
+                var targetIndex = capturedPair.Index + 1;
 
                 if (targetIndex > 0)
                 {
-                    BackupSettingService.Instance.CurrentSetting.MoveItem(cp.Id, ItemMovingDirection.MoveUp);
+                    BackupSettingService.Instance.CurrentSetting.MoveItem(capturedPair.Id, ItemMovingDirection.MoveUp);
 
                     this.BackupInfoViewModels.Move(targetIndex, targetIndex - 1);
                 }
@@ -951,7 +945,7 @@ namespace SimpleBackup.ViewModels
 
                 var result = new DataObject();
 
-                result.SetData(BackupInfoClipboardFormat, pasteInfo);
+                result.SetData(Constants.BackupInfoClipboardFormat, pasteInfo);
                 result.SetData(DataFormats.Text, newBackupInfo.ToText());
 
                 ClipboardService.Instance.SetDataObject(result);
@@ -975,7 +969,7 @@ namespace SimpleBackup.ViewModels
 
                 var result = new DataObject();
 
-                result.SetData(BackupInfoClipboardFormat, pasteInfo);
+                result.SetData(Constants.BackupInfoClipboardFormat, pasteInfo);
                 result.SetData(DataFormats.Text, newBackupInfo.ToText());
 
                 ClipboardService.Instance.SetDataObject(result);
@@ -995,9 +989,9 @@ namespace SimpleBackup.ViewModels
         {
             if (this.CanExecutePaste(obj))
             {
-                if (ClipboardService.Instance.DoesClipboardDataContain(BackupInfoClipboardFormat))
+                if (ClipboardService.Instance.DoesClipboardDataContain(Constants.BackupInfoClipboardFormat))
                 {
-                    var pasteInfo = ClipboardService.Instance.GetData<BackupInfoPasteInfo>(BackupInfoClipboardFormat);
+                    var pasteInfo = ClipboardService.Instance.GetData<BackupInfoPasteInfo>(Constants.BackupInfoClipboardFormat);
 
                     if (pasteInfo != null)
                     {
@@ -1045,7 +1039,7 @@ namespace SimpleBackup.ViewModels
 
         private bool CanExecutePaste(object obj)
         {
-            var formats = new string[] { BackupInfoClipboardFormat };
+            var formats = new string[] { Constants.BackupInfoClipboardFormat };
 
             // Paste is enabled only while the clipboard holds this tool's own format. Plain text
             // is never pasted.
@@ -1260,9 +1254,7 @@ namespace SimpleBackup.ViewModels
             // Returns one past the reference row, or the row count to append when there is no
             // reference row. The result always lies between 0 and the count when the reference
             // index is valid.
-            var targetIndex = (idx != -1) ? (idx + 1) : (this.BackupInfoViewModels.Count);
-
-            return targetIndex;
+            return (idx != -1) ? (idx + 1) : (this.BackupInfoViewModels.Count);
         }
 
         private void SetupZipEncodingItems()
