@@ -244,7 +244,7 @@ namespace SimpleBackup.Models
                     // Adjacent items swap places, e.g. moving index 2 up swaps entries 2 and 1.
                     var temp = backupInfoList[destinationIndex];
                     backupInfoList[destinationIndex] = backupInfoList[movingItemIndex];
-                    backupInfoList[movingItemIndex] = (BackupInfo)temp;
+                    backupInfoList[movingItemIndex] = temp;
 
                     // The setting is marked modified only when the item moved. An edge or an
                     // unknown ID changes nothing.

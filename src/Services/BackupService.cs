@@ -616,18 +616,18 @@ namespace SimpleBackup.Services
             FileInfo[] fileInfos = sourceFolderInfo.GetFiles();
             foreach (FileInfo fileInfo in fileInfos)
             {
-                var temporaryFilePath = Path.Combine(destinationFolderPath, fileInfo.Name);
+                var destinationFilePath = Path.Combine(destinationFolderPath, fileInfo.Name);
 
-                fileInfo.CopyTo(temporaryFilePath, false);
+                fileInfo.CopyTo(destinationFilePath, false);
             }
 
             if (copySubFolders)
             {
                 foreach (DirectoryInfo subFolderInfo in sourceSubFolderInfos)
                 {
-                    var temporaryFolderPath = Path.Combine(destinationFolderPath, subFolderInfo.Name);
+                    var destinationSubFolderPath = Path.Combine(destinationFolderPath, subFolderInfo.Name);
 
-                    FolderCopy(subFolderInfo.FullName, temporaryFolderPath, copySubFolders);
+                    FolderCopy(subFolderInfo.FullName, destinationSubFolderPath, copySubFolders);
                 }
             }
         }

@@ -99,8 +99,7 @@ namespace SimpleBackup.Services
             }
 
             // A new setting starts as modified so that closing it unsaved still asks to save.
-            var backupSetting = new BackupSetting() { Modified = true };
-            this.CurrentSetting = backupSetting;
+            this.CurrentSetting = new BackupSetting() { Modified = true };
             // The handler is removed again in CloseCurrentBackupSetting; without that a closed
             // setting would keep raising BackupSettingModified.
             this.CurrentSetting.SettingModified += this.OnCurrentSettingModified;
@@ -277,8 +276,7 @@ namespace SimpleBackup.Services
         {
             sourceBackupInfo.ThrowsArgumentNullException("sourceBackupInfo");
 
-            var newBackupInfo = new BackupInfo(sourceBackupInfo);
-            return newBackupInfo;
+            return new BackupInfo(sourceBackupInfo);
         }
 
         public void InsertBackupInfo(int index, IBackupInfo backupInfo)

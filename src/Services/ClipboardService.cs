@@ -101,8 +101,7 @@ namespace SimpleBackup.Services
             {
                 // If the stored data is not of type T, the cast throws and the catch returns the
                 // default value.
-                T data = (T)dataObject.GetData(format);
-                return data;
+                return (T)dataObject.GetData(format);
             }
             catch
             {
@@ -134,7 +133,7 @@ namespace SimpleBackup.Services
                 var formatStringList = dataObject.GetFormats();
                 // An exact, case-sensitive match on the list of format names that the data object
                 // reports.
-                return formatStringList.Contains(format); ;
+                return formatStringList.Contains(format);
             }
             else
             {
