@@ -201,7 +201,7 @@ namespace SimpleBackup.Models
             // Zero is only a placeholder; it is used only when movingItem is found.
             int movingItemIndex = 0;
 
-            // STEP 1: Finds target item and its index in the back info list.
+            // Finds target item and its index in the back info list.
 
             for (int i = 0; i < backupInfoList.Count; i++)
             {
